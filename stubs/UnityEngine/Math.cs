@@ -1,5 +1,6 @@
 // A plain stand-in for the Unity engine: the vector and number types that the scripts use.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -71,15 +72,8 @@ namespace UnityEngine
             return 0.5f + Lerp(bottom, top, v) * 0.7071f;
         }
 
-        static readonly int[] permutation = Shuffled(256);
-
-        static int[] Shuffled(int count)
-        {
-            int[] values = new int[count];
-            for (int i = 0; i < count; i++) values[i] = i;
-            new System.Random(1).Shuffle(values);
-            return values;
-        }
+        static readonly System.Random lattice = new System.Random(1);
+        static readonly int[] permutation = Enumerable.Range(0, 256).OrderBy(_ => lattice.Next()).ToArray();
 
         static float Gradient(int xi, int yi, float dx, float dy)
         {

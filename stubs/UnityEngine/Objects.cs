@@ -50,7 +50,7 @@ namespace UnityEngine
         // Calls the method of that name, private ones too, on each component that has one, as Unity does with Awake and Update.
         public void SendMessage(string methodName)
         {
-            foreach (Component component in components.ToArray())
+            foreach (Component component in components)
             {
                 component.GetType()
                     .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
