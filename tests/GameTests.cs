@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -67,7 +68,7 @@ public class GameTests
     {
         (GameObject island, _) = Island();
         bool quit = false;
-        System.Action onQuit = () => quit = true;
+        Action onQuit = () => quit = true;
         Application.quitting += onQuit;
         Frame(island, KeyCode.Escape);
         Application.quitting -= onQuit;
@@ -123,7 +124,7 @@ public class GameTests
         string[] faceCentres = Enumerable.Range(0, vertices.Length / 4).Select(face =>
         {
             Vector3[] corners = vertices.Skip(face * 4).Take(4).ToArray();
-            return $"{corners.Average(v => v.x)} {corners.Average(v => v.y)} {corners.Average(v => v.z)}";
+            return FormattableString.Invariant($"{corners.Average(v => v.x)} {corners.Average(v => v.y)} {corners.Average(v => v.z)}");
         }).OrderBy(centre => centre).ToArray();
         string[] expected = new[]
         {
