@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraController : MonoBehaviour
 {
-    public float moveSpeed = new();
+    public float moveSpeed;
     Camera cam;
     float targetFov = 50f;
     float minFov = 15f;
