@@ -14,9 +14,9 @@ public class ChunkManager : MonoBehaviour
         {
             currentChunkObject = new ChunkObject();
             currentChunkObject.CreateMesh();
-            MeshFilter mesh = GetComponent<MeshFilter>();
+            MeshFilter meshFilter = GetComponent<MeshFilter>();
             GetComponent<MeshRenderer>().material = landMaterial;
-            mesh.mesh = currentChunkObject.chunkMesh;
+            meshFilter.mesh = currentChunkObject.chunkMesh;
             currentChunkObject.AddTrees(tree);
         }
 
