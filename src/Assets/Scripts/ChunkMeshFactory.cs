@@ -104,7 +104,7 @@ public class ChunkMeshFactory
                     bool aboveAllowedHeight = gridObjects[(int)neighbourPosition.x, (int)neighbourPosition.z].heightValue >= allowedHeight;
                     if (!aboveAllowedHeight || i == (int)BlockMeshData.BlockDirection.Up)
                     {
-                        CreateBlockFace((BlockMeshData.BlockDirection)(i), gridPosition);
+                        CreateBlockFace((BlockMeshData.BlockDirection)i, gridPosition);
                     }
 
                 }
@@ -117,8 +117,7 @@ public class ChunkMeshFactory
     {
         Vector3 offset = BlockMeshData.neighbourOffsets[direction];
 
-        Vector3 neigbourPosition = new(gridPosition.x + offset.x, gridPosition.y + offset.y, gridPosition.z + offset.z);
-        return neigbourPosition;
+        return new(gridPosition.x + offset.x, gridPosition.y + offset.y, gridPosition.z + offset.z);
     }
     public enum GridObjectType
     {

@@ -56,7 +56,6 @@ public class ChunkObject
     {
         chunkMesh = new Mesh();
         ChunkMeshFactory factory = new(size, cellSize, landTreshold, gridObjects);
-        Mesh m = factory.CreateChunkMesh();
-        chunkMesh = m;
+        chunkMesh = factory.CreateChunkMesh();
     }
 }

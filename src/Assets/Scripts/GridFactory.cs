@@ -55,8 +55,7 @@ public class GridFactory
         {
             for (int z = 0; z < size; z++)
             {
-                float noise = Mathf.PerlinNoise((x * noiseScale + noiseSeed.x), (z * noiseScale + noiseSeed.y));
-                noiseMap[x, z] = noise;
+                noiseMap[x, z] = Mathf.PerlinNoise(x * noiseScale + noiseSeed.x, z * noiseScale + noiseSeed.y);
             }
         }
         return noiseMap;
